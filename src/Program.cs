@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Policy;
+using Bloomberg.SmartClient.Hosting;
+
+namespace ZalreVan
+{
+    internal static class Program
+    {
+        [LoaderOptimization(LoaderOptimization.MultiDomain)]
+        private static int Main(string[] args)
+        {
+            return StartInSeparateDomain(args);
+        }
+
+        private static string ExtractBasePath(string[] args)
+        {
+            string basePath = args.FirstOrDefault(arg => arg.StartsWith("/BASEPATH:", StringComparison.OrdinalIgnoreCase));
+            if (basePath == null)
+            {
+                return Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            }
+            // Everything after the switch prefix is used as given, with no trimming, so
+            // "/basepath:C:\Apps" yields "C:\Apps".
+            return basePath.Substring("/BASEPATH:".Length);
+        }
+
+        private static int StartInSeparateDomain(string[] args)
+        {
+            AppDomainSetup info = new AppDomainSetup
+            {
+                ApplicationBase = ExtractBasePath(args),
+                PrivateBinPath = Path.GetDirectoryName(typeof(Program).Assembly.Location),
+                PrivateBinPathProbe = "Exclude ApplicationBase"
+            };
+            AppDomain domain = AppDomain.CreateDomain("MainDomain", (Evidence)null, info);
+            CrossDomainWrapper crossDomainWrapper = new CrossDomainWrapper(args);
+            // DoCallBack runs Run inside the new domain. The wrapper is [Serializable], so it is
+            // copied into that domain along with its argument array, and Start then executes
+            // there.
+            domain.DoCallBack(crossDomainWrapper.Run);
+            // Returns 0 whatever the host returns, because Run discards the result of Start.
+            return 0;
+        }
+
+        private static int Start(string[] args)
+        {
+            return EntryPoint.AddInHostMain(args);
+        }
+
+        [Serializable]
+        private class CrossDomainWrapper
+        {
+            private string[] _args;
+
+            public CrossDomainWrapper(string[] args)
+            {
+                _args = args;
+            }
+
+            public void Run()
+            {
+                Program.Start(_args);
+            }
+        }
+    }
+}
