@@ -40,8 +40,7 @@ namespace ZalreVan
             // copied into that domain along with its argument array, and Start then executes
             // there.
             domain.DoCallBack(crossDomainWrapper.Run);
-            // Returns 0 whatever the host returns, because Run discards the result of Start.
-            return 0;
+            return (int)domain.GetData("ExitCode");
         }
 
         private static int Start(string[] args)
@@ -61,7 +60,7 @@ namespace ZalreVan
 
             public void Run()
             {
-                Program.Start(_args);
+                AppDomain.CurrentDomain.SetData("ExitCode", Program.Start(_args));
             }
         }
     }

@@ -15,5 +15,6 @@ a b" a b
 check "/basepath" 0 "MainDomain
 $bin
 /basepath:$bin" "/basepath:$bin"
+check "no argument" 1 ""
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
