@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Security.Policy;
 using Bloomberg.SmartClient.Hosting;
 
 namespace ZalreVan
@@ -34,7 +33,7 @@ namespace ZalreVan
                 PrivateBinPath = Path.GetDirectoryName(typeof(Program).Assembly.Location),
                 PrivateBinPathProbe = "Exclude ApplicationBase"
             };
-            AppDomain domain = AppDomain.CreateDomain("MainDomain", (Evidence)null, info);
+            AppDomain domain = AppDomain.CreateDomain("MainDomain", null, info);
             CrossDomainWrapper crossDomainWrapper = new CrossDomainWrapper(args);
             // DoCallBack runs Run inside the new domain. The wrapper is [Serializable], so it is
             // copied into that domain along with its argument array, and Start then executes
