@@ -34,11 +34,10 @@ namespace ZalreVan
                 PrivateBinPathProbe = "Exclude ApplicationBase"
             };
             AppDomain domain = AppDomain.CreateDomain("MainDomain", null, info);
-            CrossDomainWrapper crossDomainWrapper = new CrossDomainWrapper(args);
             // DoCallBack runs Run inside the new domain. The wrapper is [Serializable], so it is
             // copied into that domain along with its argument array, and Start then executes
             // there.
-            domain.DoCallBack(crossDomainWrapper.Run);
+            domain.DoCallBack(new CrossDomainWrapper(args).Run);
             return (int)domain.GetData("ExitCode");
         }
 
